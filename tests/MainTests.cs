@@ -92,6 +92,7 @@ namespace PersonalShieldGenerator.Tests
         [Fact]
         public void ItemGrantsAreAnnouncedOnTheServer()
         {
+            int count = inventory.GetItemCount(RoR2Content.Items.PersonalShield.itemIndex);
             Language.currentLanguage.SetStringByToken("ITEM_PERSONALSHIELD_NAME", "Personal Shield Generator");
             Assert.Equal(new[] { "<style=cisutility>personal shield generator</style>", "<style=cisutility>videogame won</style>" },
                 ChatLinesDuring(() => inventory.GiveItem(RoR2Content.Items.PersonalShield.itemIndex, 1)));
@@ -100,7 +101,7 @@ namespace PersonalShieldGenerator.Tests
             Language.currentLanguage.SetStringByToken("ITEM_PERSONALSHIELD_DESC", "Gain a barrier.");
             Assert.Equal(new[] { "<style=cisutility>personal shield generator</style>" },
                 ChatLinesDuring(() => inventory.GiveItem(RoR2Content.Items.PersonalShield.itemIndex, 1)));
-            Assert.Equal(2, inventory.GetItemCount(RoR2Content.Items.PersonalShield.itemIndex));
+            Assert.Equal(count + 2, inventory.GetItemCount(RoR2Content.Items.PersonalShield.itemIndex));
 
             Assert.Matches(Taunt, Assert.Single(ChatLinesDuring(() => inventory.GiveItem(RoR2Content.Items.LunarDagger.itemIndex, 1))));
             Assert.Empty(ChatLinesDuring(() => inventory.GiveItem(RoR2Content.Items.Syringe.itemIndex, 1)));
