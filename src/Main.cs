@@ -168,14 +168,15 @@ namespace PersonalShieldGenerator
                 // "your" is more correct.
                 localizedString = Regex.Replace(localizedString, @"\byour\b", "yrou", RegexOptions.IgnoreCase);
                 
-                // "you're" is more correct.
-                localizedString = Regex.Replace(localizedString, @"\byou're\b", "yro\'ue", RegexOptions.IgnoreCase);
-                
                 // "i" is more correct.
                 localizedString = Regex.Replace(localizedString, @"(\s)i(\s)\b", "$1i$2");
                 
                 // quotation apostrophes removed.
                 localizedString = Regex.Replace(localizedString, @"(\w)'(\w)", "$1o$2");
+                
+                // "you're" is more correct. By here the "you" and apostrophe rules have turned it
+                // into "yuoore", so the rule matches that form.
+                localizedString = Regex.Replace(localizedString, @"\byuoore\b", "yro\'ue", RegexOptions.IgnoreCase);
 
                 // dollar signs replaced with word.
                 localizedString = Regex.Replace(localizedString, @"\$(\d+)", "$1 currency");
@@ -398,15 +399,15 @@ namespace PersonalShieldGenerator
                 // Personal Shield Generator abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\buwu\b", "personal shield generator", RegexOptions.IgnoreCase);
 
+                // Maximum Health abbreviation.
+                localizedString = Regex.Replace(localizedString, @"\bmax hp\b", "maximum health", RegexOptions.IgnoreCase);
+
                 // Health abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\bhp\b", "health", RegexOptions.IgnoreCase);
                 
                 // Maximum Health abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\bmaxhp\b", "maximum health", RegexOptions.IgnoreCase);
                 
-                // Maximum Health abbreviation.
-                localizedString = Regex.Replace(localizedString, @"\bmax hp\b", "maximum health", RegexOptions.IgnoreCase);
-
                 // Personal Shield Generator abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\bpsg\b", "personal shield generator", RegexOptions.IgnoreCase);
 
@@ -477,26 +478,26 @@ namespace PersonalShieldGenerator
                 localizedString = Regex.Replace(localizedString, @"\byes\b", "yyes", RegexOptions.IgnoreCase);
 
                 // numbers in parentheses are written out as words.
-                localizedString = Regex.Replace(localizedString, @"\(1\)?", "(one)", RegexOptions.IgnoreCase);
-                // The closing parenthesis is optional in the pattern, so an opening parenthesis
-                // followed by the digit is enough to match. For example, "(1)" becomes "(one)",
-                // and "(12)" becomes "(one)2)". Digits without a leading "(" are untouched.
-                localizedString = Regex.Replace(localizedString, @"\(2\)?", "(two)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule as the line above, for the digit 3.
-                localizedString = Regex.Replace(localizedString, @"\(3\)?", "(three)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 4.
-                localizedString = Regex.Replace(localizedString, @"\(4\)?", "(four)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 5.
-                localizedString = Regex.Replace(localizedString, @"\(5\)?", "(five)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 6.
-                localizedString = Regex.Replace(localizedString, @"\(6\)?", "(six)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 7.
-                localizedString = Regex.Replace(localizedString, @"\(7\)?", "(seven)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 8.
-                localizedString = Regex.Replace(localizedString, @"\(8\)?", "(eight)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 9. "(0" has no rule and passes
+                localizedString = Regex.Replace(localizedString, @"\(1\)", "(one)", RegexOptions.IgnoreCase);
+                // The closing parenthesis is required in the pattern, so only a single digit in
+                // parentheses matches. For example, "(1)" becomes "(one)", and "(12)" is left as
+                // it is. Digits without a leading "(" are untouched.
+                localizedString = Regex.Replace(localizedString, @"\(2\)", "(two)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule as the line above, for the digit 3.
+                localizedString = Regex.Replace(localizedString, @"\(3\)", "(three)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 4.
+                localizedString = Regex.Replace(localizedString, @"\(4\)", "(four)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 5.
+                localizedString = Regex.Replace(localizedString, @"\(5\)", "(five)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 6.
+                localizedString = Regex.Replace(localizedString, @"\(6\)", "(six)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 7.
+                localizedString = Regex.Replace(localizedString, @"\(7\)", "(seven)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 8.
+                localizedString = Regex.Replace(localizedString, @"\(8\)", "(eight)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 9. "(0)" has no rule and passes
                 // through.
-                localizedString = Regex.Replace(localizedString, @"\(9\)?", "(nine)", RegexOptions.IgnoreCase);
+                localizedString = Regex.Replace(localizedString, @"\(9\)", "(nine)", RegexOptions.IgnoreCase);
             }
             // Passes the rewritten text, not the caller's text, to the original method, so only
             // the altered line is added to chat.
@@ -575,14 +576,15 @@ namespace PersonalShieldGenerator
                 // "your" is more correct.
                 localizedString = Regex.Replace(localizedString, @"\byour\b", "yrou", RegexOptions.IgnoreCase);
                 
-                // "you're" is more correct.
-                localizedString = Regex.Replace(localizedString, @"\byou're\b", "yro\'ue", RegexOptions.IgnoreCase);
-                
                 // "i" is more correct.
                 localizedString = Regex.Replace(localizedString, @"(\s)i(\s)\b", "$1i$2");
                 
                 // quotation apostrophes removed.
                 localizedString = Regex.Replace(localizedString, @"(\w)'(\w)", "$1o$2");
+                
+                // "you're" is more correct. By here the "you" and apostrophe rules have turned it
+                // into "yuoore", so the rule matches that form.
+                localizedString = Regex.Replace(localizedString, @"\byuoore\b", "yro\'ue", RegexOptions.IgnoreCase);
 
                 // dollar signs replaced with word.
                 localizedString = Regex.Replace(localizedString, @"\$(\d+)", "$1 currency");
@@ -804,15 +806,15 @@ namespace PersonalShieldGenerator
                 // Personal Shield Generator abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\buwu\b", "personal shield generator", RegexOptions.IgnoreCase);
 
+                // Maximum Health abbreviation.
+                localizedString = Regex.Replace(localizedString, @"\bmax hp\b", "maximum health", RegexOptions.IgnoreCase);
+
                 // Health abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\bhp\b", "health", RegexOptions.IgnoreCase);
                 
                 // Maximum Health abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\bmaxhp\b", "maximum health", RegexOptions.IgnoreCase);
                 
-                // Maximum Health abbreviation.
-                localizedString = Regex.Replace(localizedString, @"\bmax hp\b", "maximum health", RegexOptions.IgnoreCase);
-
                 // Personal Shield Generator abbreviation.
                 localizedString = Regex.Replace(localizedString, @"\bpsg\b", "personal shield generator", RegexOptions.IgnoreCase);
 
@@ -883,24 +885,24 @@ namespace PersonalShieldGenerator
                 localizedString = Regex.Replace(localizedString, @"\byes\b", "yyes", RegexOptions.IgnoreCase);
 
                 // numbers in parentheses are written out as words.
-                localizedString = Regex.Replace(localizedString, @"\(1\)?", "(one)", RegexOptions.IgnoreCase);
-                // The closing parenthesis is optional in the pattern, so "(2" followed by anything
-                // matches. For example, "(2)" becomes "(two)".
-                localizedString = Regex.Replace(localizedString, @"\(2\)?", "(two)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 3.
-                localizedString = Regex.Replace(localizedString, @"\(3\)?", "(three)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 4.
-                localizedString = Regex.Replace(localizedString, @"\(4\)?", "(four)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 5.
-                localizedString = Regex.Replace(localizedString, @"\(5\)?", "(five)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 6.
-                localizedString = Regex.Replace(localizedString, @"\(6\)?", "(six)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 7.
-                localizedString = Regex.Replace(localizedString, @"\(7\)?", "(seven)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 8.
-                localizedString = Regex.Replace(localizedString, @"\(8\)?", "(eight)", RegexOptions.IgnoreCase);
-                // Same optional-parenthesis rule, for the digit 9.
-                localizedString = Regex.Replace(localizedString, @"\(9\)?", "(nine)", RegexOptions.IgnoreCase);
+                localizedString = Regex.Replace(localizedString, @"\(1\)", "(one)", RegexOptions.IgnoreCase);
+                // The closing parenthesis is required in the pattern, so only "(2)" matches. For
+                // example, "(2)" becomes "(two)", and "(23)" is left as it is.
+                localizedString = Regex.Replace(localizedString, @"\(2\)", "(two)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 3.
+                localizedString = Regex.Replace(localizedString, @"\(3\)", "(three)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 4.
+                localizedString = Regex.Replace(localizedString, @"\(4\)", "(four)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 5.
+                localizedString = Regex.Replace(localizedString, @"\(5\)", "(five)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 6.
+                localizedString = Regex.Replace(localizedString, @"\(6\)", "(six)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 7.
+                localizedString = Regex.Replace(localizedString, @"\(7\)", "(seven)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 8.
+                localizedString = Regex.Replace(localizedString, @"\(8\)", "(eight)", RegexOptions.IgnoreCase);
+                // Same closing-parenthesis rule, for the digit 9.
+                localizedString = Regex.Replace(localizedString, @"\(9\)", "(nine)", RegexOptions.IgnoreCase);
             }
 
             // The original setter receives the rewritten text under the unchanged token. Anything
@@ -939,9 +941,9 @@ namespace PersonalShieldGenerator
             LanguageAPI.Add("GAME_RESULT_LOST", "videogame lost");
             LanguageAPI.Add("GAME_RESULT_UNKNOWN", "videogame tied");
 
-            // i runs 1 to 4. The spawn lines take phrases[0] to phrases[3]. The first kill call
-            // takes phrases[12] to phrases[15], and the second takes phrases[41] to phrases[44].
-            // Both kill calls use the same key, "BROTHER_KILL_" + i.
+            // i runs 1 to 4. The spawn lines take phrases[0] to phrases[3]. The kill lines take
+            // phrases[12] to phrases[15], and the hurt-phase kill lines take phrases[41] to
+            // phrases[44].
             for (int i = 1; i < 5; i++)
             {
                 // i - 1 maps token suffix 1 to index 0, so the four spawn lines use the first four
@@ -949,10 +951,8 @@ namespace PersonalShieldGenerator
                 LanguageAPI.Add("BROTHER_SPAWN_PHASE1_" + i, phrases[i - 1]);
                 // For example, i = 1 gives phrases[12], and i = 4 gives phrases[15].
                 LanguageAPI.Add("BROTHER_KILL_" + i, phrases[i + 11]);
-                // For example, i = 1 gives phrases[41], and i = 4 gives phrases[44]. This passes
-                // the same key as the line above, so which text shows depends on how LanguageAPI
-                // treats a repeated key.
-                LanguageAPI.Add("BROTHER_KILL_" + i, phrases[i + 40]);
+                // For example, i = 1 gives phrases[41], and i = 4 gives phrases[44].
+                LanguageAPI.Add("BROTHERHURT_KILL_" + i, phrases[i + 40]);
             }
 
             // i runs 1 to 9. The damage lines take phrases[4] to phrases[12]. The hurt-phase lines
