@@ -52,7 +52,7 @@ namespace PersonalShieldGenerator
             {
                 // RandomRangeInt excludes the upper bound, so the index is always within phrases.
                 // It is drawn even when the item does not match.
-                int randomPhrase1 = UnityEngine.Random.RandomRangeInt(0, phrases.Length);
+                int randomPhraseIndex = UnityEngine.Random.RandomRangeInt(0, phrases.Length);
                 // Only this one item triggers the message. The count is not checked, so removing
                 // several at once still sends a single line.
                 if (itemIndex == RoR2Content.Items.PersonalShield.itemIndex)
@@ -61,7 +61,7 @@ namespace PersonalShieldGenerator
                     // hook on each receiver rewrites it.
                     Chat.SendBroadcastChat(new Chat.SimpleChatMessage
                     {
-                        baseToken = "<style=cDeath>" + phrases[randomPhrase1] + "</style>"
+                        baseToken = "<style=cDeath>" + phrases[randomPhraseIndex] + "</style>"
                     });
                 }
             }
@@ -541,7 +541,7 @@ namespace PersonalShieldGenerator
                     });
                 }
                 // Drawn for every granted item. It is only used when the lunar check passes.
-                int randomPhrase1 = UnityEngine.Random.RandomRangeInt(0, phrases.Length);
+                int randomPhraseIndex = UnityEngine.Random.RandomRangeInt(0, phrases.Length);
                 // Either the current tier or the deprecated tier counts, so items reporting Lunar
                 // in either field get the taunt.
                 if (itemDef.tier == ItemTier.Lunar || itemDef.deprecatedTier == ItemTier.Lunar)
@@ -549,7 +549,7 @@ namespace PersonalShieldGenerator
                     // Literal styled text, the same format as the removal message.
                     Chat.SendBroadcastChat(new Chat.SimpleChatMessage
                     {
-                        baseToken = "<style=cDeath>" + phrases[randomPhrase1] + "</style>"
+                        baseToken = "<style=cDeath>" + phrases[randomPhraseIndex] + "</style>"
                     });
                 }
             }
