@@ -509,7 +509,7 @@ namespace PersonalShieldGenerator
         /// one for any item whose name or description mentions "shield", and one taunt for lunar
         /// items.
         /// </summary>
-        private void Inventory_GiveItem_ItemIndex_int(On.RoR2.Inventory.orig_GiveItem_ItemIndex_int orig, RoR2.Inventory self, RoR2.ItemIndex itemIndex, int count)
+        private void Inventory_GiveItem_ItemIndex_int(On.RoR2.Inventory.orig_GiveItem_ItemIndex_int orig, Inventory self, ItemIndex itemIndex, int count)
         {
             // The original grant runs first, so the item is in the inventory before any message
             // goes out.
@@ -532,7 +532,7 @@ namespace PersonalShieldGenerator
                 // Checks the text in the current language, lowercased, for "shield". The personal
                 // shield item also passes this when its own name or description contains the word,
                 // so it can send both PSG_PSG and PSG_VG.
-                if (RoR2.Language.GetString(itemDef.nameToken).ToLower().Contains("shield") || RoR2.Language.GetString(itemDef.descriptionToken).ToLower().Contains("shield"))
+                if (Language.GetString(itemDef.nameToken).ToLower().Contains("shield") || Language.GetString(itemDef.descriptionToken).ToLower().Contains("shield"))
                 {
                     // PSG_VG is registered in Funnies as styled "game won" text.
                     Chat.SendBroadcastChat(new Chat.SimpleChatMessage
@@ -562,7 +562,7 @@ namespace PersonalShieldGenerator
         /// any tags later in the text. Regex.IsMatch throws ArgumentNullException on a null
         /// localizedString, so this hook expects a non-null value.
         /// </summary>
-        private void Language_SetStringByToken(On.RoR2.Language.orig_SetStringByToken orig, RoR2.Language self, string token, string localizedString)
+        private void Language_SetStringByToken(On.RoR2.Language.orig_SetStringByToken orig, Language self, string token, string localizedString)
         {
             // Exclude: Rich Text Tags
             if (!Regex.IsMatch(localizedString, @"^(</|<)(" + string.Join("|", richTags) + @")\b"))
